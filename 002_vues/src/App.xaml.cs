@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace vues
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,63 @@
+using notre_bibliotheque;
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace vues
+{
+/// <summary>
+/// Logique d'interaction pour ConnexionUC.xaml
+/// </summary>
+public partial class ConnexionUC : UserControl
+{
+    public ConnexionUC()
+    {
+        this.InitializeComponent();
+    }
+
+    private void CreerCompte_Click(object sender, RoutedEventArgs e)
+    {
+        FormulaireCompte fc = new FormulaireCompte();
+        fc.ShowDialog();
+    }
+
+    private void ConnexionAUnCompte_Click(object sender, RoutedEventArgs e)
+    {
+        GestionaireDeComptes comptes = (((Application.Current as App).MainWindow as MainWindow).GestionaireCompte);
+
+        if (comptes.IsSomeoneConnected)
+        {
+            MessageBox.Show("Vous êtes déjà connecté", "connexion", MessageBoxButton.OK, MessageBoxImage.Error);
+        }
+        else if (string.IsNullOrEmpty(idDuCompteSaisi.Text.Trim()) || string.IsNullOrEmpty(mdpSaisi.Password.Trim()))
+        {
+            MessageBox.Show("Vous devez remplir les champs", "connexion", MessageBoxButton.OK, MessageBoxImage.Error);
+        }
+        else
+        {
+            Compte compteASconnecter = new Compte(idDuCompteSaisi.Text, mdpSaisi.Password);
+            MenuItem boutonTemoinConnexionComptes = ((Application.Current.MainWindow as MainWindow).boutonLangages);
+
+            if (comptes.ItemsComptes.LesItems.Contains(compteASconnecter))
+            {
+                int indexCompte = comptes.ItemsComptes.LesItems.IndexOf(compteASconnecter);
+                comptes.ItemsComptes.ItemCourant = (comptes.ItemsComptes.LesItems[indexCompte] as Compte);
+
+                ((Application.Current.MainWindow as MainWindow).temoinID).DataContext = comptes.ItemsComptes.ItemCourant;
+                (boutonTemoinConnexionComptes).DataContext = comptes.ItemsComptes.ItemCourant;
+
+                if ((comptes.ItemsComptes.ItemCourant as Compte).EstAdmin)
+                {
+                    (((Application.Current.MainWindow as MainWindow).boutonLangages)).IsEnabled = true;
+                }
+                else { (((Application.Current.MainWindow as MainWindow).boutonLangages)).IsEnabled = false; }
+            }
+            else
+            {
+                MessageBox.Show("L'identifiant ou le mot de passe est incorrecte", "connexion", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+    }
+}
+}

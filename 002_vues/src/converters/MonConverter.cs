@@ -1,0 +1,57 @@
+using notre_bibliotheque;
+using System;
+using System.Windows.Data;
+using System.Windows.Media.Imaging;
+
+namespace vues.converters
+{
+    public class MonConverter : IValueConverter
+    {
+        /// <summary>
+        /// Initialised when the resource is created with the description control, so
+        /// Application.Current.MainWindow must already hold both managers.
+        /// </summary>
+        private GestionaireDeComptes gc = (((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireCompte) as GestionaireDeComptes;
+        private GestionaireDeLangages gl = (((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireLangages) as GestionaireDeLangages;
+
+        /// <summary>
+        /// The bound value is ignored; the flag is read from the current language, which is also
+        /// this binding's source.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            BitmapImage btm = new BitmapImage();
+
+            // When signed out, the star is always black, whatever the flag.
+            if (gc.IsSomeoneConnected)
+            {
+                // Assumes a current language while someone is connected.
+                if ((gl.ItemsLangages.ItemCourant as Langage).DansLesFavoris)
+                {
+                    btm.BeginInit();
+                    btm.UriSource = new Uri("/images/étoile_jaune.png", UriKind.RelativeOrAbsolute);
+                    btm.EndInit();
+                }
+                else
+                {
+                    btm.BeginInit();
+                    btm.UriSource = new Uri("/images/étoile_noire.png", UriKind.RelativeOrAbsolute);
+                    btm.EndInit();
+                }
+            }
+            else
+            {
+                btm.BeginInit();
+                btm.UriSource = new Uri("/images/étoile_noire.png", UriKind.RelativeOrAbsolute);
+                btm.EndInit();
+            }
+
+            return btm;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}
