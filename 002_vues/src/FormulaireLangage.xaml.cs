@@ -160,19 +160,19 @@ namespace vues
                     // the message and keeps the form open.
                     nouveauLangage.DateDuLangage = int.Parse(Date.Text);
                     nouveauLangage.Generation = int.Parse(Gen.Text);
+
+                    // In edit mode the instance is already in the collection, so it is removed before
+                    // Ajouter adds it again. A new language whose name exists is refused here.
+                    if (!IsForAdd)
+                        g.ItemsLangages.Supprimer(nouveauLangage);
+
+                    g.ItemsLangages.Ajouter(nouveauLangage);
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message, "langage", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
-
-                // In edit mode the instance is already in the collection, so it is removed before
-                // Ajouter adds it again.
-                if (!IsForAdd)
-                    g.ItemsLangages.Supprimer(nouveauLangage);
-
-                g.ItemsLangages.Ajouter(nouveauLangage);
 
                 // Selecting the saved language makes the main list and detail show it after the
                 // form closes.

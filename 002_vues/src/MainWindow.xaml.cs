@@ -29,6 +29,7 @@ namespace vues
         public MainWindow()
         {
             InitializeComponent();
+            ComboTri.ItemsSource = Enum.GetValues(typeof(ValeurTri));
             percistance = new PersDataContract.MyDataContract("Persistance.xml");
             notre_bibliotheque.Gestionaire.Persistance = percistance;
             gestionaireDeComptes = new notre_bibliotheque.GestionaireDeComptes();
