@@ -62,19 +62,7 @@ namespace notre_bibliotheque
 
         public override bool Equals(object obj)
         {
-            if (obj == null)
-            {
-                return false;
-            }
-            if (this == obj)
-            {
-                return true;
-            }
-            if (this.GetType() != obj.GetType())
-            {
-                return false;
-            }
-            return Equals(obj as Compte);
+            return obj is Compte autre && Equals(autre);
         }
         public bool Equals(Compte other)
         {
