@@ -153,8 +153,9 @@ namespace tests
             Assert.Throws<Exception>(() => NouveauLangage("Go", doc: " "));
             Assert.Throws<Exception>(() => NouveauLangage("Go", date: 1900));
             Assert.Equal("Ce langage existe déjà", Assert.Throws<Exception>(() => NouveauLangage("Python")).Message);
-            Assert.Throws<Exception>(() => langages.ItemsLangages.Ajouter(new Langage("C", 1999, new List<string> { "x" }, "d", "l", "e",
-                                                                                       new List<string> { "x" }, "u", new List<string> { "x" }, 1)));
+            Langage autreC = new Langage("C", 1999, new List<string> { "x" }, "d", "l", "e", new List<string> { "x" }, "u", new List<string> { "x" }, 1);
+            Assert.Throws<Exception>(() => langages.ItemsLangages.Ajouter(autreC));
+            Assert.Contains(autreC, new HashSet<Item>(langages.ItemsLangages.LesItems));
             Assert.Equal(5, langages.ItemsLangages.LesItems.Count);
         }
 
@@ -169,7 +170,10 @@ namespace tests
             Assert.Same(python, Langage("Python"));
             Assert.Equal(4, langages.ItemsLangages.LesItems.Count);
 
-            langages.ItemsLangages.Supprimer(python);
+            // As MainWindow.SupprimerLangage_Click.
+            langages.ItemsLangages.ItemCourant = python;
+            langages.ItemsLangages.Supprimer(langages.ItemsLangages.ItemCourant);
+            Assert.Null(langages.ItemsLangages.ItemCourant);
             Assert.DoesNotContain("Python", Noms(ValeurTri.Nom));
             Assert.Throws<ArgumentException>(() => langages.ItemsLangages.Supprimer(python));
         }

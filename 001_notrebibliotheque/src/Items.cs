@@ -120,9 +120,9 @@ namespace notre_bibliotheque
             {
                 ItemsDeLAutreType.ItemCourant = null;
             }
-            if (ItemsDeLAutreType.ItemCourant == it)
+            if (ItemCourant == it)
             {
-                ItemsDeLAutreType.ItemCourant = null;
+                ItemCourant = null;
             }
             OnPropertyChanged(nameof(LesItems));
         }
@@ -145,11 +145,12 @@ namespace notre_bibliotheque
         }
         public bool Equals(Items other)
         {
-            // The other side's filter is set to Nom to read its list and then restored. Each of
-            // the two sets raises PropertyChanged on it.
+            // Equal when both hold the same items, in any order. The other side's filter is set
+            // to Nom to read its whole list and then restored. Each of the two sets raises
+            // PropertyChanged on it.
             ValeurTri temp = other.Filtre;
             other.Filtre = ValeurTri.Nom;
-            bool b = lesItems.Equals(other.LesItems);
+            bool b = lesItems.Count == other.LesItems.Count && other.LesItems.All(lesItems.Contains);
             other.Filtre = temp;
             return b;
         }

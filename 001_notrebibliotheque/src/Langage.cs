@@ -284,9 +284,8 @@ namespace notre_bibliotheque
         }
         public override int GetHashCode()
         {
-            // Example: Nom "Rust", year 2010 and two authors give (4 + 2010) * 2 / 3 = 1342, using
-            // integer division.
-            return (this.Nom.Length + this.DateDuLangage) * this.LesAuteurs.Count / 3;
+            // From Nom alone, as Equals, so equal languages share a hash code.
+            return this.Nom.GetHashCode();
         }
     }
 }

@@ -28,8 +28,8 @@ namespace vues
         #region méthodes
 
         /// <summary>
-        /// Flips the language's DansLesFavoris flag and the current account's favourites together,
-        /// so both always change in the same click.
+        /// Adds the language to the current account's favourites or removes it, and sets the
+        /// language's DansLesFavoris flag to match, which redraws the star.
         /// </summary>
         private void Favoris_Click(object sender, RoutedEventArgs e)
         {
@@ -40,7 +40,7 @@ namespace vues
             }
 
             // Assumes a current language and, once connected, a current account.
-            if (!(gLangages.ItemsLangages.ItemCourant as Langage).DansLesFavoris)
+            if (!(gComptes.ItemsComptes.ItemCourant as Compte).LesLangagesFavoris.Contains(gLangages.ItemsLangages.ItemCourant as Langage))
             {
                 (gLangages.ItemsLangages.ItemCourant as Langage).DansLesFavoris = true;
                 (gComptes.ItemsComptes.ItemCourant as Compte).AjouterUnLangageAuxFavoirs(gLangages.ItemsLangages.ItemCourant as Langage);

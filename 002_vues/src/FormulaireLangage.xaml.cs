@@ -18,6 +18,11 @@ namespace vues
         /// assignments on validation apply to the shared object.
         /// </summary>
         private Langage nouveauLangage;
+
+        /// <summary>
+        /// The logo chosen in BrowseFile_Click, given to nouveauLangage only on validation.
+        /// </summary>
+        private string cheminDuLogo;
         #endregion
 
         #region propriétés
@@ -45,6 +50,7 @@ namespace vues
             // The bindings are OneWay, so typing never writes back; nouveauLangage changes only in
             // ValiderNouveauLangage_Click.
             this.DataContext = nouveauLangage;
+            cheminDuLogo = nouveauLangage.CheminDuLogo;
             IsForAdd = isForAdd;
         }
         #endregion
@@ -52,7 +58,8 @@ namespace vues
 
         /// <summary>
         /// Copies the chosen image into the logo folder and keeps only the file name in
-        /// CheminDuLogo.
+        /// cheminDuLogo. A copy that fails for another reason than an existing file is shown and
+        /// changes nothing.
         /// </summary>
         private void BrowseFile_Click(object sender, RoutedEventArgs e)
         {
@@ -83,8 +90,13 @@ namespace vues
                 catch (IOException ex)
                 {
                     Debug.WriteLine(ex.Message);
+                    if (!File.Exists(destinationPath))
+                    {
+                        MessageBox.Show(ex.Message, "langage", MessageBoxButton.OK, MessageBoxImage.Error);
+                        return;
+                    }
                 }
-                nouveauLangage.CheminDuLogo = filename;
+                cheminDuLogo = filename;
                 Logo.Source = new BitmapImage(new Uri(destinationPath, UriKind.Relative));
             }
         }
@@ -149,6 +161,13 @@ namespace vues
 
 
 
+                    // int.Parse throws on non-numeric or out-of-range text; the catch below shows
+                    // the message and keeps the form open. The Langage built here only runs the
+                    // setters' checks, so a refused value leaves nouveauLangage unchanged.
+                    int date = int.Parse(Date.Text);
+                    int generation = int.Parse(Gen.Text);
+                    new Langage(Nom.Text, date, auteurs2, Doc.Text, cheminDuLogo, Exe.Text, logiciels, Utilité.Text, para, generation);
+
                     nouveauLangage.Documentation = Doc.Text;
                     nouveauLangage.ExempleDeCode = Exe.Text;
                     nouveauLangage.Nom = Nom.Text;
@@ -156,10 +175,9 @@ namespace vues
                     nouveauLangage.LesAuteurs = auteurs2;
                     nouveauLangage.LesParadigmes = para;
                     nouveauLangage.LogicielsConus = logiciels;
-                    // int.Parse throws on non-numeric or out-of-range text; the catch below shows
-                    // the message and keeps the form open.
-                    nouveauLangage.DateDuLangage = int.Parse(Date.Text);
-                    nouveauLangage.Generation = int.Parse(Gen.Text);
+                    nouveauLangage.CheminDuLogo = cheminDuLogo;
+                    nouveauLangage.DateDuLangage = date;
+                    nouveauLangage.Generation = generation;
 
                     // In edit mode the instance is already in the collection, so it is removed before
                     // Ajouter adds it again. A new language whose name exists is refused here.

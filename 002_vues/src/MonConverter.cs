@@ -14,12 +14,12 @@ namespace vues
         {
             BitmapImage btm = new BitmapImage();
 
-            // When signed out, the star is always black, whatever the flag.
+            // When signed out, the star is always black.
             if (gc.IsSomeoneConnected)
             {
-                // Reads the flag from the current language rather than from value; a current
-                // language is assumed while signed in.
-                if ((gl.ItemsLangages.ItemCourant as Langage).DansLesFavoris)
+                // Reads the current account's favourites rather than value; a current language is
+                // assumed while signed in.
+                if ((gc.ItemsComptes.ItemCourant as Compte).LesLangagesFavoris.Contains(gl.ItemsLangages.ItemCourant as Langage))
                 {
                     btm.BeginInit();
                     btm.UriSource = new Uri("/images/étoile_jaune.png", UriKind.RelativeOrAbsolute);

@@ -15,18 +15,18 @@ namespace vues.converters
         private GestionaireDeLangages gl = (((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireLangages) as GestionaireDeLangages;
 
         /// <summary>
-        /// The bound value is ignored; the flag is read from the current language, which is also
-        /// this binding's source.
+        /// The bound value is ignored: the flag's change only triggers the binding, and the star
+        /// shows whether the current account has the current language in its favourites.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             BitmapImage btm = new BitmapImage();
 
-            // When signed out, the star is always black, whatever the flag.
+            // When signed out, the star is always black.
             if (gc.IsSomeoneConnected)
             {
                 // Assumes a current language while someone is connected.
-                if ((gl.ItemsLangages.ItemCourant as Langage).DansLesFavoris)
+                if ((gc.ItemsComptes.ItemCourant as Compte).LesLangagesFavoris.Contains(gl.ItemsLangages.ItemCourant as Langage))
                 {
                     btm.BeginInit();
                     btm.UriSource = new Uri("/images/étoile_jaune.png", UriKind.RelativeOrAbsolute);
