@@ -150,7 +150,8 @@ namespace notre_bibliotheque
             // PropertyChanged on it.
             ValeurTri temp = other.Filtre;
             other.Filtre = ValeurTri.Nom;
-            bool b = lesItems.Count == other.LesItems.Count && other.LesItems.All(lesItems.Contains);
+            IList<Item> lesAutres = other.LesItems;
+            bool b = lesItems.Count == lesAutres.Count && lesAutres.All(lesItems.Contains);
             other.Filtre = temp;
             return b;
         }
