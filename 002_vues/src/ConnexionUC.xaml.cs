@@ -24,7 +24,7 @@ public partial class ConnexionUC : UserControl
 
     private void ConnexionAUnCompte_Click(object sender, RoutedEventArgs e)
     {
-        GestionaireDeComptes comptes = (((Application.Current as App).MainWindow as MainWindow).GestionaireCompte);
+        GestionaireDeComptes comptes = (Application.Current.MainWindow as MainWindow).GestionaireCompte;
 
         if (comptes.IsSomeoneConnected)
         {
@@ -37,21 +37,21 @@ public partial class ConnexionUC : UserControl
         else
         {
             Compte compteASconnecter = new Compte(idDuCompteSaisi.Text, mdpSaisi.Password);
-            MenuItem boutonTemoinConnexionComptes = ((Application.Current.MainWindow as MainWindow).boutonLangages);
+            MenuItem boutonTemoinConnexionComptes = (Application.Current.MainWindow as MainWindow).boutonLangages;
 
             if (comptes.ItemsComptes.LesItems.Contains(compteASconnecter))
             {
                 int indexCompte = comptes.ItemsComptes.LesItems.IndexOf(compteASconnecter);
-                comptes.ItemsComptes.ItemCourant = (comptes.ItemsComptes.LesItems[indexCompte] as Compte);
+                comptes.ItemsComptes.ItemCourant = comptes.ItemsComptes.LesItems[indexCompte];
 
-                ((Application.Current.MainWindow as MainWindow).temoinID).DataContext = comptes.ItemsComptes.ItemCourant;
-                (boutonTemoinConnexionComptes).DataContext = comptes.ItemsComptes.ItemCourant;
+                (Application.Current.MainWindow as MainWindow).temoinID.DataContext = comptes.ItemsComptes.ItemCourant;
+                boutonTemoinConnexionComptes.DataContext = comptes.ItemsComptes.ItemCourant;
 
                 if ((comptes.ItemsComptes.ItemCourant as Compte).EstAdmin)
                 {
-                    (((Application.Current.MainWindow as MainWindow).boutonLangages)).IsEnabled = true;
+                    (Application.Current.MainWindow as MainWindow).boutonLangages.IsEnabled = true;
                 }
-                else { (((Application.Current.MainWindow as MainWindow).boutonLangages)).IsEnabled = false; }
+                else { (Application.Current.MainWindow as MainWindow).boutonLangages.IsEnabled = false; }
             }
             else
             {

@@ -12,8 +12,8 @@ namespace vues
         /// Field initialisers run on construction and read the managers through the application's
         /// MainWindow, so this control can only be built once that window has created them.
         /// </summary>
-        public GestionaireDeLangages gLangages = ((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireLangages;
-        public GestionaireDeComptes gComptes = ((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireCompte;
+        public GestionaireDeLangages gLangages = (System.Windows.Application.Current.MainWindow as MainWindow).GestionaireLangages;
+        public GestionaireDeComptes gComptes = (System.Windows.Application.Current.MainWindow as MainWindow).GestionaireCompte;
         #endregion
 
         #region constructeur

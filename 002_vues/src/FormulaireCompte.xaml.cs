@@ -21,7 +21,7 @@ namespace vues
             }
             else 
             {
-                GestionaireDeComptes gestionComptes = (((Application.Current as App).MainWindow as MainWindow).GestionaireCompte);
+                GestionaireDeComptes gestionComptes = (Application.Current.MainWindow as MainWindow).GestionaireCompte;
                 try
                 {
                     Compte leCompteAEnregistrer = gestionComptes.VerfierCreationCompte(idDuCompteSaisi.Text, mdpSaisi.Password, mdpSaisi2.Password, (bool)adminOui.IsChecked);
@@ -31,11 +31,11 @@ namespace vues
 
                     if (leCompteAEnregistrer.EstAdmin)
                     {
-                       (((Application.Current.MainWindow as MainWindow).boutonLangages)).IsEnabled = true;
+                       (Application.Current.MainWindow as MainWindow).boutonLangages.IsEnabled = true;
                     }
-                    else { (((Application.Current.MainWindow as MainWindow).boutonLangages)).IsEnabled = false; }
+                    else { (Application.Current.MainWindow as MainWindow).boutonLangages.IsEnabled = false; }
 
-                    ((Application.Current.MainWindow as MainWindow).temoinID).DataContext = gestionComptes.ItemsComptes.ItemCourant;
+                    (Application.Current.MainWindow as MainWindow).temoinID.DataContext = gestionComptes.ItemsComptes.ItemCourant;
 
                     this.Close();
 

@@ -28,7 +28,7 @@ namespace vues
         #region propriétés
 
         private bool IsForAdd { get; set; }
-        public GestionaireDeLangages g = ((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireLangages;
+        public GestionaireDeLangages g = (System.Windows.Application.Current.MainWindow as MainWindow).GestionaireLangages;
         #endregion
 
         #region constructeur

@@ -51,8 +51,8 @@ namespace vues
         /// Placed after the methods but initialised on construction, so the MainWindow and its
         /// managers must already exist.
         /// </summary>
-        private GestionaireDeComptes gc = ((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireCompte;
-        private GestionaireDeLangages gl = ((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireLangages;
+        private GestionaireDeComptes gc = (System.Windows.Application.Current.MainWindow as MainWindow).GestionaireCompte;
+        private GestionaireDeLangages gl = (System.Windows.Application.Current.MainWindow as MainWindow).GestionaireLangages;
     }
 
 

@@ -11,8 +11,8 @@ namespace vues.converters
         /// Initialised when the resource is created with the description control, so
         /// Application.Current.MainWindow must already hold both managers.
         /// </summary>
-        private GestionaireDeComptes gc = (((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireCompte) as GestionaireDeComptes;
-        private GestionaireDeLangages gl = (((System.Windows.Application.Current as App).MainWindow as MainWindow).GestionaireLangages) as GestionaireDeLangages;
+        private GestionaireDeComptes gc = (System.Windows.Application.Current.MainWindow as MainWindow).GestionaireCompte;
+        private GestionaireDeLangages gl = (System.Windows.Application.Current.MainWindow as MainWindow).GestionaireLangages;
 
         /// <summary>
         /// The bound value is ignored: the flag's change only triggers the binding, and the star
