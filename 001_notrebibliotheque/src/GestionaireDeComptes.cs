@@ -50,14 +50,14 @@ namespace notre_bibliotheque
             // The list is cleared before reading, so a failed load leaves it empty rather than
             // holding the previous accounts.
             this.ItemsComptes.LesItems.Clear();            
-            IEnumerable<Item> listCompteJSON = Gestionaire.Persistance?.ChargerLesDonnées()["Comptes"];
-            if (listCompteJSON == null)
+            IEnumerable<Item> listeDesComptes = Gestionaire.Persistance?.ChargerLesDonnées()["Comptes"];
+            if (listeDesComptes == null)
             {
                 throw new Exception("PB : chargement imposible");
             }
             // Each entry is cast to Compte. An entry of another type, or a duplicate refused by
             // Ajouter, stops the loop part way.
-            foreach (Compte it in listCompteJSON)
+            foreach (Compte it in listeDesComptes)
             {
                 this.ItemsComptes.Ajouter(it);
             }

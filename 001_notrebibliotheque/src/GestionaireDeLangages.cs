@@ -50,14 +50,14 @@ namespace notre_bibliotheque
             // The stored list is cleared through the field, so no change is raised here. Each
             // Ajouter below raises its own.
             this.itemsLangages.LesItems.Clear();
-            IEnumerable<Item> listeLangageJSON = Gestionaire.Persistance?.ChargerLesDonnées()["Langages"];
-            if (listeLangageJSON == null)
+            IEnumerable<Item> listeDesLangages = Gestionaire.Persistance?.ChargerLesDonnées()["Langages"];
+            if (listeDesLangages == null)
             {
                 throw new Exception("PB : chargement impossible");
             }
             // Items are added one at a time. A duplicate makes Ajouter throw and leaves the list
             // partly loaded.
-            foreach (Item it in listeLangageJSON)
+            foreach (Item it in listeDesLangages)
             {
                 this.ItemsLangages.Ajouter(it);
             }

@@ -47,27 +47,27 @@ namespace notre_bibliotheque
                                     orderby (it as Langage).DateDuLangage
                                     select it).ToList();
                         case ValeurTri.Historique:
-                            List<Item> temp = new List<Item>();
+                            List<Item> historique = new List<Item>();
                             // With no current account, Historique and Favoris give an empty list.
-                            if (ItemsDeLAutreType.ItemCourant == null) return temp;
+                            if (ItemsDeLAutreType.ItemCourant == null) return historique;
                             foreach (Item it in ((ItemsDeLAutreType.ItemCourant) as Compte).HistoriqueDuCompte)
                             {
-                                temp.Add(it);
+                                historique.Add(it);
                             }
                             // The result is the reverse of HistoriqueDuCompte, so its last entry
                             // comes first.
-                            temp.Reverse();
-                            return temp;
+                            historique.Reverse();
+                            return historique;
                         case ValeurTri.Favoris:
                             if (ItemsDeLAutreType.ItemCourant == null) return new List<Item>();
-                            IList<Item> temp2 = new List<Item>();
+                            IList<Item> favoris = new List<Item>();
                             foreach (Item it in (from lang in (((ItemsDeLAutreType.ItemCourant) as Compte)).LesLangagesFavoris
                                             orderby lang.Nom
                                             select lang).ToList())
                             {
-                                temp2.Add(it);
+                                favoris.Add(it);
                             }
-                            return temp2;
+                            return favoris;
                         case ValeurTri.Génération:
                             return (from it in lesItems
                                     orderby (it as Langage).Generation
@@ -148,12 +148,12 @@ namespace notre_bibliotheque
             // Equal when both hold the same items, in any order. The other side's filter is set
             // to Nom to read its whole list and then restored. Each of the two sets raises
             // PropertyChanged on it.
-            ValeurTri temp = other.Filtre;
+            ValeurTri filtreDeLAutre = other.Filtre;
             other.Filtre = ValeurTri.Nom;
             IList<Item> lesAutres = other.LesItems;
-            bool b = lesItems.Count == lesAutres.Count && lesAutres.All(lesItems.Contains);
-            other.Filtre = temp;
-            return b;
+            bool mêmesItems = lesItems.Count == lesAutres.Count && lesAutres.All(lesItems.Contains);
+            other.Filtre = filtreDeLAutre;
+            return mêmesItems;
         }
 
         public override bool Equals(object obj)

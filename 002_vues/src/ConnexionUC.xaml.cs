@@ -36,16 +36,16 @@ public partial class ConnexionUC : UserControl
         }
         else
         {
-            Compte compteASconnecter = new Compte(idDuCompteSaisi.Text, mdpSaisi.Password);
-            MenuItem boutonTemoinConnexionComptes = (Application.Current.MainWindow as MainWindow).boutonLangages;
+            Compte compteAConnecter = new Compte(idDuCompteSaisi.Text, mdpSaisi.Password);
+            MenuItem boutonLangages = (Application.Current.MainWindow as MainWindow).boutonLangages;
 
-            if (comptes.ItemsComptes.LesItems.Contains(compteASconnecter))
+            if (comptes.ItemsComptes.LesItems.Contains(compteAConnecter))
             {
-                int indexCompte = comptes.ItemsComptes.LesItems.IndexOf(compteASconnecter);
+                int indexCompte = comptes.ItemsComptes.LesItems.IndexOf(compteAConnecter);
                 comptes.ItemsComptes.ItemCourant = comptes.ItemsComptes.LesItems[indexCompte];
 
                 (Application.Current.MainWindow as MainWindow).temoinID.DataContext = comptes.ItemsComptes.ItemCourant;
-                boutonTemoinConnexionComptes.DataContext = comptes.ItemsComptes.ItemCourant;
+                boutonLangages.DataContext = comptes.ItemsComptes.ItemCourant;
 
                 if ((comptes.ItemsComptes.ItemCourant as Compte).EstAdmin)
                 {

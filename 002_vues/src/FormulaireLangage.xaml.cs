@@ -74,8 +74,8 @@ namespace vues
 
             if (result == true)
             {
-                string Chemin = dlg.FileName;
-                string filename = System.IO.Path.GetFileName(Chemin);
+                string chemin = dlg.FileName;
+                string filename = System.IO.Path.GetFileName(chemin);
                 // Relative to the process's current directory, which is written to the debug
                 // output below.
                 string destinationPath = @"../images_logo/" + filename;
@@ -85,7 +85,7 @@ namespace vues
                     // File.Copy does not overwrite, so an existing file of that name throws
                     // IOException; after the catch, the name and preview still point at the file
                     // already there.
-                    File.Copy(Chemin, destinationPath);
+                    File.Copy(chemin, destinationPath);
                 }
                 catch (IOException ex)
                 {
@@ -125,7 +125,7 @@ namespace vues
                 {
                     // The lists are complete before any property is assigned, so rejecting an
                     // entry leaves nouveauLangage unchanged.
-                    List<string> auteurs2 = new List<string>();
+                    List<string> lesAuteurs = new List<string>();
                     List<string> para = new List<string>();
                     List<string> logiciels = new List<string>();
                     foreach (string item in auteurs.Text.Split(','))
@@ -136,7 +136,7 @@ namespace vues
                             return;
                         }
 
-                        auteurs2.Add(item);
+                        lesAuteurs.Add(item);
                     }
                     foreach (string item in Paradigmes.Text.Split(','))
                     {
@@ -166,13 +166,13 @@ namespace vues
                     // setters' checks, so a refused value leaves nouveauLangage unchanged.
                     int date = int.Parse(Date.Text);
                     int generation = int.Parse(Gen.Text);
-                    new Langage(Nom.Text, date, auteurs2, Doc.Text, cheminDuLogo, Exe.Text, logiciels, Utilité.Text, para, generation);
+                    new Langage(Nom.Text, date, lesAuteurs, Doc.Text, cheminDuLogo, Exe.Text, logiciels, Utilité.Text, para, generation);
 
                     nouveauLangage.Documentation = Doc.Text;
                     nouveauLangage.ExempleDeCode = Exe.Text;
                     nouveauLangage.Nom = Nom.Text;
                     nouveauLangage.UtilitéDuLangage = Utilité.Text;
-                    nouveauLangage.LesAuteurs = auteurs2;
+                    nouveauLangage.LesAuteurs = lesAuteurs;
                     nouveauLangage.LesParadigmes = para;
                     nouveauLangage.LogicielsConus = logiciels;
                     nouveauLangage.CheminDuLogo = cheminDuLogo;

@@ -139,7 +139,7 @@ namespace vues
         private void SauvegarderALaFermeture(object sender, EventArgs e)
         {
             notre_bibliotheque.Gestionaire.Persistance = new PersDataContract.MyDataContract("Persistance.xml");
-            List<Langage> Langages = new List<Langage>();
+            List<Langage> langages = new List<Langage>();
             List<notre_bibliotheque.Compte> comptes = new List<notre_bibliotheque.Compte>();
 
             // The filter is reset before LesItems is read.
@@ -147,7 +147,7 @@ namespace vues
 
             foreach (var item in GestionaireLangages.ItemsLangages.LesItems)
             {
-                Langages.Add(item as Langage);
+                langages.Add(item as Langage);
             }
 
             foreach (var item in GestionaireCompte.ItemsComptes.LesItems)
@@ -155,7 +155,7 @@ namespace vues
                 comptes.Add(item as notre_bibliotheque.Compte);
             }
 
-            notre_bibliotheque.Gestionaire.Persistance?.SauvegarderLesDonnées(Langages, comptes);
+            notre_bibliotheque.Gestionaire.Persistance?.SauvegarderLesDonnées(langages, comptes);
         }
         #endregion
     }
