@@ -40,8 +40,7 @@ namespace notre_bibliotheque
             }
             // The account is only built and returned. The caller must still add it to
             // ItemsComptes.
-            var c = new Compte(id, mdp1, admin);
-            return c;
+            return new Compte(id, mdp1, admin);
         }
 
         //charge les comptes pour avoir les utilisateurs déjà existants

@@ -50,7 +50,7 @@ namespace notre_bibliotheque
                             List<Item> historique = new List<Item>();
                             // With no current account, Historique and Favoris give an empty list.
                             if (ItemsDeLAutreType.ItemCourant == null) return historique;
-                            foreach (Item it in ((ItemsDeLAutreType.ItemCourant) as Compte).HistoriqueDuCompte)
+                            foreach (Item it in (ItemsDeLAutreType.ItemCourant as Compte).HistoriqueDuCompte)
                             {
                                 historique.Add(it);
                             }
@@ -61,9 +61,9 @@ namespace notre_bibliotheque
                         case ValeurTri.Favoris:
                             if (ItemsDeLAutreType.ItemCourant == null) return new List<Item>();
                             IList<Item> favoris = new List<Item>();
-                            foreach (Item it in (from lang in (((ItemsDeLAutreType.ItemCourant) as Compte)).LesLangagesFavoris
+                            foreach (Item it in (from lang in (ItemsDeLAutreType.ItemCourant as Compte).LesLangagesFavoris
                                             orderby lang.Nom
-                                            select lang).ToList())
+                                            select lang))
                             {
                                 favoris.Add(it);
                             }
