@@ -49,9 +49,9 @@ public partial class ConnexionUC : UserControl
 
                 if ((comptes.ItemsComptes.ItemCourant as Compte).EstAdmin)
                 {
-                    (Application.Current.MainWindow as MainWindow).boutonLangages.IsEnabled = true;
+                    boutonLangages.IsEnabled = true;
                 }
-                else { (Application.Current.MainWindow as MainWindow).boutonLangages.IsEnabled = false; }
+                else { boutonLangages.IsEnabled = false; }
             }
             else
             {
